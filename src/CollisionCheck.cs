@@ -1,0 +1,122 @@
+using UnityEngine;
+
+/// <summary>
+/// Casts one ray on demand and turns a hit into static collision flags on CharacterController;
+/// nothing runs on its own because Start and LateUpdate are empty.
+/// </summary>
+public class CollisionCheck : MonoBehaviour
+{
+   public Vector2 rayDirection;
+   public RaycastHit2D hit;
+   public float rayDistance;
+   public GameObject player;
+   public float divider;
+   public LayerMask layermask;
+    void Start()
+    {
+
+    }
+
+    void LateUpdate()
+    {
+       
+    }
+
+   public void CollisionChecker()
+   {
+      
+      // No layermask is passed, so the ray can hit any collider, including ones on the object
+      // itself.
+      hit = Physics2D.Raycast(transform.position, rayDirection, rayDistance);
+
+   }
+
+   public void SurfaceChecker()
+   {
+      if (hit)
+      {
+         
+         // Directions are compared exactly, so rayDirection must be a unit axis such as (1,0) or
+         // (0,-1); a diagonal vector sets no side flag.
+         if (rayDirection.x == 1)
+         {
+            CharacterController.rightCollision = true;
+
+            if (CharacterController.onMovingPlatform)
+            {
+               // Holds the player half a unit left of the platform's left edge, e.g. platform at x
+               // 10 with extent 2 gives 7.5.
+               CharacterController.rightMovingPlatformCompensation.x = (hit.transform.position.x - hit.collider.bounds.extents.x) - 0.5f;
+               
+            }
+            
+         }
+
+         else if (rayDirection.x == -1)
+         {
+            CharacterController.leftCollision = true;
+            
+            if (CharacterController.onMovingPlatform)
+            {
+               // Mirror of the right side: platform at x 10 with extent 2 gives 12.5.
+               CharacterController.leftMovingPlatformCompensation.x = (hit.transform.position.x + hit.collider.bounds.extents.x) + 0.5f;
+               
+            }
+         }
+
+         else if (rayDirection.y == 1)
+         {
+            CharacterController.topCollision = true;
+              
+
+         }
+
+         else if (rayDirection.y == -1)
+         {
+            // The sign of the local x picks which bottom probe reported the hit, so the probes
+            // must sit left, at or right of the centre.
+            if (transform.localPosition.x > 0)
+            {
+               Conditions.bottomRightBottom = true;
+            }
+            else if (transform.localPosition.x == 0)
+            {
+               Conditions.bottomCenter = true;
+            }
+            else if (transform.localPosition.x < 0)
+            {
+               Conditions.bottomLefBottom = true;
+            }
+            CharacterController.bottomCollision = true;
+            CharacterController.isJumping = false;
+           
+
+         }
+
+         
+         if (hit.transform.tag == "MovingPlatform")
+         {
+            CharacterController.onMovingPlatform = true;
+         }
+
+
+      }
+
+        
+
+      // The platform flag is dropped as soon as this ray misses, even if another probe still
+      // touches the platform.
+      if (CharacterController.onMovingPlatform)
+      {
+         if (!hit)
+         {
+            CharacterController.onMovingPlatform = false;
+         }
+      }
+     
+        
+
+   }
+
+ 
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class EZPlatform : MonoBehaviour
+{
+    public EZPlatform()
+    {
+
+    }
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

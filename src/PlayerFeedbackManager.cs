@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Both methods are empty, so this adds no behaviour.
+/// </summary>
+public class PlayerFeedbackManager : MonoBehaviour
+{
+    
+    void Start()
+    {
+        
+    }
+
+
+    void Update()
+    {
+        
+    }
+}
