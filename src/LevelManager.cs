@@ -45,9 +45,8 @@ public class LevelManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The stats file is created empty when it is missing, so Load always has a file to read. The
-    /// handlers are hooked after Load, so that first load does not reach LoadStats through
-    /// OnLoaded.
+    /// The stats file is created empty when it is missing, so Load always has a file to read. OnLoaded
+    /// is hooked before Load, so that first load reaches LoadStats.
     /// </summary>
     void OnEnable()
     {
@@ -60,9 +59,9 @@ public class LevelManager : MonoBehaviour {
             using (File.Create(dataPath)) { }
         }
 
+        SaveStat.OnLoaded += LoadStats;
         Load();
 
-        SaveStat.OnLoaded += LoadStats;
         // On save, SaveStats copies the statics into stat before ApplyData hands it over.
         // Subscription order sets which runs first.
         SaveStat.OnBeforeSave += SaveStats;
@@ -269,8 +268,13 @@ public class LevelManager : MonoBehaviour {
         Debug.Log("savestats");
     }
 
+    /// <summary>
+    /// Takes the last PlayerStats that the file held, or a new player's when it held none.
+    /// </summary>
     public void LoadStats()
     {
+        List<PlayerStats> saved = SaveStat.statHolder.playerStats;
+        stat = saved.Count > 0 ? saved[saved.Count - 1] : new PlayerStats();
         lifeCount = stat.lives;
         deathCount = stat.deaths;
     
