@@ -101,7 +101,7 @@ public class CameraTutorial : MonoBehaviour
                         }
 
                         else
-                        if ((SceneManager.GetActiveScene().buildIndex) >= SceneManager.sceneCountInBuildSettings + 1)
+                        if ((SceneManager.GetActiveScene().buildIndex) == SceneManager.sceneCountInBuildSettings - 1)
                         {
                             Debug.Log(SceneManager.sceneCountInBuildSettings);
                             StaticLoader.LoadLevel(1);
