@@ -83,6 +83,7 @@ public class LevelGenerator : MonoBehaviour {
                 temp.gameObject.transform.tag = "Ground";
                 
                 easyPlatforms[random].SetActive(true);
+                sectionLength.Add(10);
                 easyPlatforms.RemoveAt(random);
             }
             else if (easyPlatforms[random].tag == "Twenty")
