@@ -13,7 +13,7 @@ namespace UnityEngine
         static int nextId;
         internal int id = NewId();
         internal bool destroyed;
-        public string name;
+        public virtual string name { get; set; }
 
         // As in Unity, a destroyed object compares equal to null.
         internal static int NewId() => ++nextId;
@@ -24,7 +24,8 @@ namespace UnityEngine
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => id;
 
-        public static T FindObjectOfType<T>() => Host.Live().SelectMany(go => go.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() => Host.Live().SelectMany(go => go.components).OfType<T>().ToArray();
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
@@ -117,6 +118,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public bool CompareTag(string tag) => gameObject.tag == tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
