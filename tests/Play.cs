@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -17,6 +18,7 @@ public abstract class Play : IDisposable
     protected Play()
     {
         Host.Reset();
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rider-and-mount-" + Guid.NewGuid());
         Directory.CreateDirectory(Application.persistentDataPath);
         statsPath = Path.Combine(Application.persistentDataPath, "stats.json");
@@ -33,6 +35,17 @@ public abstract class Play : IDisposable
     protected static int Scene => SceneManager.GetActiveScene().buildIndex;
 
     protected static string Text(string name) => GameObject.Find(name).GetComponent<TMPro.TextMeshProUGUI>().text;
+
+    /// <summary>What the game writes to the log while the action runs.</summary>
+    protected static string Log(Action action)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
 
     public void Dispose()
     {
