@@ -1,6 +1,6 @@
 // Stand-in for the Google Play Games plug-in (GooglePlayGames, GooglePlayGames.BasicApi), a sign-in
-// service, plain: signing in succeeds only when the host has set an account name; achievements and scores
-// are recorded while signed in.
+// service, plain: signing in succeeds, a frame later, only when the host has set an account name;
+// achievements and scores are recorded while signed in.
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -28,11 +28,15 @@ namespace GooglePlayGames
             return Instance;
         }
 
+        /// <summary>The answer comes in the next frame.</summary>
         public void Authenticate(Action<bool> callback, bool silent)
         {
-            user.userName = accountName ?? "";
-            user.authenticated = accountName != null;
-            callback(user.authenticated);
+            Host.NextFrame(() =>
+            {
+                user.userName = accountName ?? "";
+                user.authenticated = accountName != null;
+                callback(user.authenticated);
+            });
         }
 
         public void SignOut()
