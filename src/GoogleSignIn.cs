@@ -15,6 +15,7 @@ public class GoogleSignIn : MonoBehaviour
     void Start()
     {
         saveTrigger = new SaveGoogle();
+        PlayGamesPlatform.Activate();
         PlayGamesPlatform.Instance.Authenticate(SignInCallBack, true);
     }
     void Update()
