@@ -56,9 +56,8 @@ public class RayCaster : MonoBehaviour
                CharacterController.rightCollision = true;
             }
 
-            // Once the flag is set it stays set for the rest of the loop, so later rays that miss
-            // still snap to their own point, which is zero.
-            if (CharacterController.rightCollision)
+            // Only a ray that hit moves the body.
+            if (rayCasts[i])
             {
                // Keeps horBuffer between the body and the wall.
                transform.position =
@@ -84,7 +83,7 @@ public class RayCaster : MonoBehaviour
 
             }
 
-            if (CharacterController.leftCollision)
+            if (rayCasts[i])
             {
                   
                Debug.Log(rayCasts[i].point);
