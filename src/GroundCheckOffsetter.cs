@@ -14,18 +14,6 @@ public class GroundCheckOffsetter : MonoBehaviour {
     // Use this for initialization
     void Start () {
         collider2D = this.GetComponent<BoxCollider2D>();
-        
-        if (this.gameObject.transform.parent.CompareTag("Player"))
-        {
-            // The onEnemy value is copied once here, so later changes to it on the parent are not
-            // seen by Ofsetter.
-            onEnemyChecker = this.GetComponentInParent<PController>().onEnemy;
-        }
-        else if (this.gameObject.transform.parent.CompareTag("Ride"))
-        {
-            onEnemyChecker = this.GetComponentInParent<PlayerPlatformerController>().onEnemy;
-        }
-
     }
 
     void FixedUpdate()
@@ -37,6 +25,15 @@ public class GroundCheckOffsetter : MonoBehaviour {
 
     void Ofsetter()
     {
+        // The owner's onEnemy is read every step.
+        if (this.gameObject.transform.parent.CompareTag("Player"))
+        {
+            onEnemyChecker = this.GetComponentInParent<PController>().onEnemy;
+        }
+        else if (this.gameObject.transform.parent.CompareTag("Ride"))
+        {
+            onEnemyChecker = this.GetComponentInParent<PlayerPlatformerController>().onEnemy;
+        }
 
         // Any of the three flags picks the lower offset of -0.46; otherwise the offset is -0.44.
         if (MovingPlatform2.playerCanJumpPlatform || MovingPlatform2.rideOnAFuckinPlatform || onEnemyChecker)
