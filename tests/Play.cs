@@ -25,11 +25,11 @@ public abstract class Play : IDisposable
         Scenes.Register();
     }
 
-    /// <summary>Boots as the game starts and waits for the main menu.</summary>
+    /// <summary>Boots as the game starts and waits for the main menu's first frame.</summary>
     protected static void Boot()
     {
         SceneManager.LoadScene(0);
-        Host.Frame(26);
+        Host.Frame(27);
     }
 
     protected static int Scene => SceneManager.GetActiveScene().buildIndex;

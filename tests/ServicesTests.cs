@@ -21,7 +21,7 @@ public class ServicesTests : Play
     public void GooglePlaySignsInReportsAndShowsAchievementsOnlyWhenSignedIn()
     {
         Boot();
-        Host.Frame(2);
+        Host.Frame();
         var signIn = Object.FindObjectOfType<GoogleSignIn>();
         Assert.Equal(("Sign in", "Sign in failed"), (Text("SignIn"), Text("AuthStatus")));
         Assert.Null(GameObject.Find("Achievements"));

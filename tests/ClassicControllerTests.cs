@@ -1,0 +1,74 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class ClassicControllerTests : Play
+{
+    /// <summary>A floor with a low kerb on it, the classic body with its four probes in the air, and Conditions.</summary>
+    static void Kerb()
+    {
+        Scenes.Box("Ground", new Vector3(0, -0.5f), new Vector2(20, 1));
+        Scenes.Box("Kerb", new Vector3(5, 0.2f), new Vector2(1, 0.4f));
+        var body = new GameObject("Classic");
+        body.transform.position = new Vector3(0, 2);
+        var controller = body.AddComponent<CharacterController>();
+        (controller.horizontalVelocity, controller.jumpForce, controller.gravity) = (new Vector3(3, 0), new Vector3(0, 10), new Vector3(0, 5));
+        foreach (Vector2 direction in new[] { Vector2.right, Vector2.left, Vector2.up, new Vector2(0, -1) })
+        {
+            var probes = body.AddComponent<RayCaster>();
+            (probes.direction, probes.quantity, probes.bodySize, probes.rayLength, probes.horBuffer) = (direction, 3, 1, 0.35f, 0.6f);
+        }
+        new GameObject("Conditions").AddComponent<Conditions>();
+    }
+
+    [Fact]
+    public void ItFallsToTheGroundWalksUntilTheKerbHoldsItAndJumps()
+    {
+        Host.AddScene(9, Kerb);
+        SceneManager.LoadScene(9);
+        Transform body = GameObject.Find("Classic").transform;
+        Host.Frame(30);
+        Assert.Equal(new Vector3(0, 0.61f), body.position);
+        Input.SetAxis("Horizontal", 1);
+        Host.Frame(10);
+        Assert.Equal(0.6f, body.position.x, 3);
+        Host.Frame(100);
+        Assert.Equal(new Vector3(3.9f, 0.61f), body.position);
+        Input.SetAxis("Horizontal", -1);
+        Host.Frame();
+        Assert.Equal(3.84f, body.position.x, 3);
+        Input.SetAxis("Horizontal", 0);
+        Input.SetButton("Jump", true);
+        Host.Frame(5);
+        Assert.True(body.position.y > 0.9f);
+    }
+
+    [Fact]
+    public void CollisionCheckTurnsARayHitIntoFlags()
+    {
+        Host.AddScene(9, Kerb);
+        SceneManager.LoadScene(9);
+        Host.Frame();
+        var probe = new GameObject("Probe").AddComponent<CollisionCheck>();
+        probe.transform.position = new Vector3(3.5f, 0.2f);
+        (probe.rayDirection, probe.rayDistance) = (Vector2.right, 2);
+        CharacterController.rightCollision = false;
+        probe.CollisionChecker();
+        probe.SurfaceChecker();
+        Assert.True(CharacterController.rightCollision);
+
+        (probe.rayDirection, probe.rayDistance) = (Vector2.up, 2);
+        CharacterController.topCollision = false;
+        probe.CollisionChecker();
+        probe.SurfaceChecker();
+        Assert.False(CharacterController.topCollision);
+
+        probe.transform.position = new Vector3(0, 0.5f);
+        (probe.rayDirection, CharacterController.isJumping) = (new Vector2(0, -1), true);
+        probe.CollisionChecker();
+        probe.SurfaceChecker();
+        Assert.True(Conditions.bottomCenter && CharacterController.bottomCollision && !CharacterController.isJumping);
+        Host.Frame();
+        Assert.False(Conditions.bottomCenter);
+    }
+}
