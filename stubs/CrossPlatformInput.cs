@@ -8,41 +8,24 @@ namespace UnityStandardAssets.CrossPlatformInput
     public static class CrossPlatformInputManager
     {
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static readonly HashSet<string> pressed = new HashSet<string>(), released = new HashSet<string>();
-        static HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
+        internal static readonly Buttons buttons = new Buttons();
 
         public static float GetAxis(string name) => axes.TryGetValue(name, out float v) && v != 0 ? v : Input.GetAxis(name);
         public static float GetAxisRaw(string name) => axes.TryGetValue(name, out float v) && v != 0 ? v : Input.GetAxisRaw(name);
-        public static bool GetButtonDown(string name) => down.Contains(name) || Input.GetButtonDown(name);
-        public static bool GetButtonUp(string name) => up.Contains(name) || Input.GetButtonUp(name);
+        public static bool GetButtonDown(string name) => buttons.down.Contains(name) || Input.buttons.down.Contains(name);
+        public static bool GetButtonUp(string name) => buttons.up.Contains(name) || Input.buttons.up.Contains(name);
 
         public static void SetAxis(string name, float value) => axes[name] = value;
         public static void SetAxisZero(string name) => axes[name] = 0;
 
         /// <summary>The press or release shows in the next frame.</summary>
-        public static void SetButtonDown(string name) => pressed.Add(name);
-        public static void SetButtonUp(string name) => released.Add(name);
-
-        internal static void BeginFrame()
-        {
-            down = new HashSet<string>(pressed);
-            up = new HashSet<string>(released);
-            pressed.Clear();
-            released.Clear();
-        }
-
-        internal static void EndFrame()
-        {
-            down.Clear();
-            up.Clear();
-        }
+        public static void SetButtonDown(string name) => buttons.pressed.Add(name);
+        public static void SetButtonUp(string name) => buttons.released.Add(name);
 
         internal static void Reset()
         {
             axes.Clear();
-            pressed.Clear();
-            released.Clear();
-            EndFrame();
+            buttons.Reset();
         }
     }
 

@@ -55,7 +55,7 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, MiddleCenter }
 
     [RequireComponent(typeof(Renderer))]
     public class TextMesh : Component

@@ -36,7 +36,8 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Transform parent) => Host.Copy(original, parent);
 
-        public static void Destroy(Object obj) => Host.Destroy(obj);
+        /// <summary>The game destroys whole objects only.</summary>
+        public static void Destroy(Object obj) => Host.Destroy((GameObject)obj);
 
         public static void DontDestroyOnLoad(Object target)
         {

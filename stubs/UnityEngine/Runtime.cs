@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; private set; }
-        public static float time => (float)now;
         internal static double now;
 
         static Time() => Reset();
@@ -42,13 +41,12 @@ namespace UnityEngine
     public static class Input
     {
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static readonly HashSet<string> held = new HashSet<string>(), pressed = new HashSet<string>(), released = new HashSet<string>();
-        static HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
+        static readonly HashSet<string> held = new HashSet<string>();
+        internal static readonly Buttons buttons = new Buttons();
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
         public static float GetAxisRaw(string axisName) => Math.Sign(GetAxis(axisName));
-        public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
-        internal static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
+        public static bool GetButtonDown(string buttonName) => buttons.down.Contains(buttonName);
         public static bool GetKey(string name) => held.Contains(name);
 
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
@@ -56,11 +54,25 @@ namespace UnityEngine
         /// <summary>Presses or releases a button or key; the press shows in the next frame.</summary>
         public static void SetButton(string name, bool isHeld)
         {
-            if (isHeld && held.Add(name)) pressed.Add(name);
-            if (!isHeld && held.Remove(name)) released.Add(name);
+            if (isHeld && held.Add(name)) buttons.pressed.Add(name);
+            if (!isHeld && held.Remove(name)) buttons.released.Add(name);
         }
 
-        internal static void BeginFrame()
+        internal static void Reset()
+        {
+            axes.Clear();
+            held.Clear();
+            buttons.Reset();
+        }
+    }
+
+    /// <summary>Buttons pressed or released between frames are down or up in the next frame only.</summary>
+    internal class Buttons
+    {
+        internal readonly HashSet<string> pressed = new HashSet<string>(), released = new HashSet<string>();
+        internal HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
+
+        internal void BeginFrame()
         {
             down = new HashSet<string>(pressed);
             up = new HashSet<string>(released);
@@ -68,23 +80,21 @@ namespace UnityEngine
             released.Clear();
         }
 
-        internal static void EndFrame()
+        internal void EndFrame()
         {
             down.Clear();
             up.Clear();
         }
 
-        internal static void Reset()
+        internal void Reset()
         {
-            axes.Clear();
-            held.Clear();
             pressed.Clear();
             released.Clear();
             EndFrame();
         }
     }
 
-    public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight }
 
     public static class Screen
     {
