@@ -61,12 +61,7 @@ public static class Scenes
         Box("Ground", new Vector3(26, -0.5f), new Vector2(20, 1)).layer = Ground;
         Box("KillZone", new Vector3(12, -2), new Vector2(8, 2), true).AddComponent<KillZone>();
         (PController rider, PlayerPlatformerController mount) = Pair(new Vector3(0, 1.51f));
-        var spawner = new GameObject("Spawner").AddComponent<Spawner>();
-        spawner.transform.position = new Vector3(0, 1.51f);
-        Host.Set(spawner, "player", rider.gameObject);
-        Host.Set(spawner, "ride", mount.gameObject);
-        spawner.rightSpawn = new GameObject("RightSpawn").transform;
-        spawner.rightSpawn.position = new Vector3(28, 1.51f);
+        Spawn(rider, mount);
         GameObject camera = Box("Camera", new Vector3(10, 0, -10), new Vector2(40, 30), true);
         camera.AddComponent<Camera>();
         camera.AddComponent<CameraTutorial>().ridePosition = mount.transform;
@@ -87,6 +82,17 @@ public static class Scenes
         keeper.player2 = rider;
         keeper.layermask = 1 << Ground;
         return (rider, mount);
+    }
+
+    /// <summary>The spawner: the pair starts at x 0, or at x 28 after leaving the next level to the left.</summary>
+    public static void Spawn(PController rider, PlayerPlatformerController mount)
+    {
+        var spawner = new GameObject("Spawner").AddComponent<Spawner>();
+        spawner.transform.position = new Vector3(0, 1.51f);
+        Host.Set(spawner, "player", rider.gameObject);
+        Host.Set(spawner, "ride", mount.gameObject);
+        spawner.rightSpawn = new GameObject("RightSpawn").transform;
+        spawner.rightSpawn.position = new Vector3(28, 1.51f);
     }
 
     static T Body<T>(string name, string tag, Vector3 at) where T : PhysicsObject

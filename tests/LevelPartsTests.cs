@@ -120,12 +120,7 @@ public class LevelPartsTests : Play
     {
         Scenes.Box("Ground", new Vector3(0, -0.5f), new Vector2(80, 1)).layer = Scenes.Ground;
         (PController rider, PlayerPlatformerController mount) = Scenes.Pair(new Vector3(0, 1.51f));
-        var spawner = new GameObject("Spawner").AddComponent<Spawner>();
-        spawner.transform.position = new Vector3(0, 1.51f);
-        Host.Set(spawner, "player", rider.gameObject);
-        Host.Set(spawner, "ride", mount.gameObject);
-        spawner.rightSpawn = new GameObject("RightSpawn").transform;
-        spawner.rightSpawn.position = new Vector3(35, 1.51f);
+        Scenes.Spawn(rider, mount);
         var spike = new GameObject("Spike").AddComponent<SpikeKiller>();
         spike.transform.position = new Vector3(-10, 0.5f);
         Host.Set(spike, "player", rider.gameObject);
@@ -173,8 +168,8 @@ public class LevelPartsTests : Play
         LevelManager.leftSpawn = false;
         Rider.position = new Vector3(-10, 1);
         Host.Frame(2);
-        Assert.Equal(35, Rider.position.x);
-        Assert.Equal(35, Mount.position.x);
+        Assert.Equal(28, Rider.position.x);
+        Assert.Equal(28, Mount.position.x);
 
         Rider.position = new Vector3(30, 5);
         Input.SetButton("Reset", true);

@@ -27,16 +27,17 @@ public class SavedProgressTests : Play
         LevelManager.lifeCount = 3;
         LevelManager.skips = 2;
         LevelManager.maxTotalScore = 95;
+        LevelManager.controls = 1;
         SoundOnOff.musicOff = true;
         Object.FindObjectOfType<LevelManager>().MainMenu();
         Host.Reset();
-        LevelManager.deathCount = LevelManager.lifeCount = LevelManager.skips = LevelManager.maxTotalScore = 0;
+        LevelManager.deathCount = LevelManager.lifeCount = LevelManager.skips = LevelManager.maxTotalScore = LevelManager.controls = 0;
         SoundOnOff.musicOff = false;
 
         Scenes.Register();
         SceneManager.LoadScene(0);
-        Assert.Equal((7, 4, 10, 9, 3, 2, 95, true), (LevelManager.deathCount, LevelManager.levelTries[1], LevelManager.lastUnlockedLevelIndex,
-            LevelManager.lastSceneIndex, LevelManager.lifeCount, LevelManager.skips, LevelManager.maxTotalScore, SoundOnOff.musicOff));
+        Assert.Equal((7, 4, 10, 9, 3, 2, 95, 1, true), (LevelManager.deathCount, LevelManager.levelTries[1], LevelManager.lastUnlockedLevelIndex,
+            LevelManager.lastSceneIndex, LevelManager.lifeCount, LevelManager.skips, LevelManager.maxTotalScore, LevelManager.controls, SoundOnOff.musicOff));
     }
 
     [Fact]
