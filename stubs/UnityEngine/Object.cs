@@ -15,9 +15,9 @@ namespace UnityEngine
         internal bool destroyed;
         public virtual string name { get; set; }
 
-        // As in Unity, a destroyed object compares equal to null.
         internal static int NewId() => ++nextId;
 
+        // As in Unity, a destroyed object compares equal to null.
         public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
         public static bool operator ==(Object a, Object b) => a ? ReferenceEquals(a, b) : !b;
         public static bool operator !=(Object a, Object b) => !(a == b);
