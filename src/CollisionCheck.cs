@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Casts one ray on demand and turns a hit into static collision flags on CharacterController;
-/// nothing runs on its own because Start and LateUpdate are empty.
+/// Casts one ray each frame in LateUpdate and turns a hit into static collision flags on
+/// CharacterController.
 /// </summary>
 public class CollisionCheck : MonoBehaviour
 {
@@ -19,7 +19,8 @@ public class CollisionCheck : MonoBehaviour
 
     void LateUpdate()
     {
-       
+       CollisionChecker();
+       SurfaceChecker();
     }
 
    public void CollisionChecker()

@@ -4,7 +4,8 @@ using Xunit;
 
 public class ClassicControllerTests : Play
 {
-    /// <summary>A floor with a low kerb on it, the classic body with its four probes in the air, and Conditions.</summary>
+    /// <summary>A floor with a low kerb on it, the classic body in the air with its four RayCaster probes and a
+    /// CollisionCheck probe under it, and Conditions.</summary>
     static void Kerb()
     {
         Scenes.Box("Ground", new Vector3(0, -0.5f), new Vector2(20, 1));
@@ -18,6 +19,10 @@ public class ClassicControllerTests : Play
             var probes = body.AddComponent<RayCaster>();
             (probes.direction, probes.quantity, probes.bodySize, probes.rayLength, probes.horBuffer) = (direction, 3, 1, 0.35f, 0.6f);
         }
+        var bottom = new GameObject("Bottom").AddComponent<CollisionCheck>();
+        bottom.transform.SetParent(body.transform);
+        bottom.transform.localPosition = new Vector3(0, -0.5f);
+        (bottom.rayDirection, bottom.rayDistance) = (new Vector2(0, -1), 0.15f);
         new GameObject("Conditions").AddComponent<Conditions>();
     }
 
@@ -41,6 +46,12 @@ public class ClassicControllerTests : Play
         Input.SetButton("Jump", true);
         Host.Frame(5);
         Assert.True(body.position.y > 0.9f);
+        Host.Frame(100);
+        Input.SetButton("Jump", false);
+        Host.Frame();
+        Input.SetButton("Jump", true);
+        Host.Frame(150);
+        Assert.Equal(0.61f, body.position.y, 3);
     }
 
     [Fact]
@@ -68,6 +79,7 @@ public class ClassicControllerTests : Play
         probe.CollisionChecker();
         probe.SurfaceChecker();
         Assert.True(Conditions.bottomCenter && CharacterController.bottomCollision && !CharacterController.isJumping);
+        probe.transform.position = new Vector3(0, 5);
         Host.Frame();
         Assert.False(Conditions.bottomCenter);
     }
