@@ -19,9 +19,9 @@ public class LockPanelDeactivator : MonoBehaviour {
 	void Start () {
         Debug.Log(LevelManager.lastUnlockedLevelIndex);
 		
-		// Panel i covers level scene i + 8. Panels below the last unlocked index are made
+		// Panel i covers level scene i + 8. Panels up to and including the last unlocked level are made
 		// transparent and stop blocking clicks. The array must hold at least that many entries.
-		for(int i = 0; i < LevelManager.lastUnlockedLevelIndex-8;i++)
+		for(int i = 0; i <= LevelManager.lastUnlockedLevelIndex-8;i++)
         {
             lockPanels[i].GetComponent<Image>().color = new Color(0,0,0,0);
             lockPanels[i].GetComponent<Image>().raycastTarget = false;

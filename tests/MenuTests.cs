@@ -112,6 +112,9 @@ public class MenuTests : Play
     {
         Host.AddScene(7, LevelSelect);
         Boot();
+        SceneManager.LoadScene(7);
+        Host.Frame();
+        Assert.Equal(new[] { 0f, 0.8f, 0.8f, 0.8f }, System.Array.ConvertAll(Object.FindObjectsOfType<Image>(), l => l.color.a));
         LevelManager.lastUnlockedLevelIndex = 10;
         SceneManager.LoadScene(7);
         Host.Frame();
@@ -133,8 +136,8 @@ public class MenuTests : Play
         Assert.NotNull(GameObject.Find("Next"));
 
         Image[] locks = Object.FindObjectsOfType<Image>();
-        Assert.Equal(new[] { 0f, 0f, 0.8f, 0.8f }, System.Array.ConvertAll(locks, l => l.color.a));
-        Assert.Equal(new[] { false, false, true, true }, System.Array.ConvertAll(locks, l => l.raycastTarget));
+        Assert.Equal(new[] { 0f, 0f, 0f, 0.8f }, System.Array.ConvertAll(locks, l => l.color.a));
+        Assert.Equal(new[] { false, false, false, true }, System.Array.ConvertAll(locks, l => l.raycastTarget));
 
         var button = Object.FindObjectOfType<LoadFromLevelSelectMenu>();
         LevelManager.lastSceneIndex = 0;
