@@ -25,6 +25,7 @@ public class MainManuLivesDisplay : MonoBehaviour
 	void Update()
     {
         DisplayDeathCount();
+        DisplayLifeTimer();
 	}
 
     void OnDisable()

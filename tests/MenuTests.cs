@@ -19,15 +19,14 @@ public class MenuTests : Play
         Assert.Equal("Average: 2.25", Text("Average"));
         Assert.Equal(new[] { "12", "30", "95", "40", "7" }, new[] { Text("Distance"), Text("BestScore"), Text("BestTotal"), Text("BestDistance"), Text("Score") });
 
-        var lives = Object.FindObjectOfType<MainManuLivesDisplay>();
-        LevelManager.lifeCount = 5;
-        lives.DisplayLifeTimer();
-        Assert.Equal("5 Lives", Text("LivesCountdown"));
-        Assert.Null(GameObject.Find("LivesPanel"));
         LevelManager.lifeCount = 3;
-        lives.DisplayLifeTimer();
+        Host.Frame();
         Assert.Equal("3 Lives", Text("LivesText"));
         Assert.NotNull(GameObject.Find("LivesPanel"));
+        LevelManager.lifeCount = 5;
+        Host.Frame();
+        Assert.Equal("5 Lives", Text("LivesCountdown"));
+        Assert.Null(GameObject.Find("LivesPanel"));
     }
 
     [Fact]
