@@ -104,7 +104,6 @@ public static class Scenes
         var body = go.AddComponent<T>();
         body.resultColliders = new Collider2D[1];
         body.layerMaske = 1 << Ground;
-        Host.Set(body, "maxSpeed", 2.5f);
         return body;
     }
 

@@ -240,9 +240,8 @@ public class PController : PhysicsObject {
             MovingPlatform2.playerOnAFuckinPlatform = false;
         }
 
-        // move.x is already plus or minus maxSpeed, so the target speed is maxSpeed squared; with
-        // 7 that gives 49.
-        targetVelocity = move * maxSpeed;
+        // move.x is already plus or minus maxSpeed, the target speed.
+        targetVelocity = move;
     }
 
     protected override void PlayerPlatformCompensator()

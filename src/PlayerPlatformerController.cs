@@ -169,9 +169,8 @@ public class PlayerPlatformerController : PhysicsObject
 
       
 
-      // move.x already equals maxSpeed, so the speed is squared here: with maxSpeed 7 the target
-      // is 49.
-      targetVelocity = move * maxSpeed;
+      // move.x already equals plus or minus maxSpeed, the target speed.
+      targetVelocity = move;
 
       iCanJump = false;
 

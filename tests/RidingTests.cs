@@ -44,7 +44,9 @@ public class RidingTests : Play
         Assert.Equal(-0.44f, GameObject.Find("GroundCheck").GetComponent<BoxCollider2D>().offset.y);
 
         Input.SetAxis("Horizontal", 1);
-        Host.Frame(40);
+        Host.Frame(11);
+        Assert.Equal(-2.6f, Rider.position.x, 3);
+        Host.Frame(29);
         Assert.Equal(-1.01f, Rider.position.x, 3);
         Assert.Equal(0, Mount.position.x);
         Assert.False(animator.GetBool("Walking"));
