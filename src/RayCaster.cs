@@ -23,12 +23,12 @@ public class RayCaster : MonoBehaviour
    void FixedUpdate()
    {
      
-      // Shared flags are cleared before casting, so the last RayCaster to run in a step decides
-      // their final value.
-      CharacterController.leftCollision = false;
-      CharacterController.rightCollision = false;
-      CharacterController.topCollision = false;
-      CharacterController.bottomCollision = false;
+      // Each caster clears only the shared flag of its own side before casting, so the casters
+      // of the other sides keep theirs.
+      if (direction.x == -1) CharacterController.leftCollision = false;
+      if (direction.x == 1) CharacterController.rightCollision = false;
+      if (direction.y == 1) CharacterController.topCollision = false;
+      if (direction.y == -1) CharacterController.bottomCollision = false;
       
       Caster();
       

@@ -39,6 +39,7 @@ public class ClassicControllerTests : Play
         Assert.Equal(0.6f, body.position.x, 3);
         Host.Frame(100);
         Assert.Equal(new Vector3(3.9f, 0.61f), body.position);
+        Assert.True(CharacterController.rightCollision && CharacterController.bottomCollision);
         Input.SetAxis("Horizontal", -1);
         Host.Frame();
         Assert.Equal(3.84f, body.position.x, 3);
