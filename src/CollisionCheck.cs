@@ -26,9 +26,8 @@ public class CollisionCheck : MonoBehaviour
    public void CollisionChecker()
    {
       
-      // No layermask is passed, so the ray can hit any collider, including ones on the object
-      // itself.
-      hit = Physics2D.Raycast(transform.position, rayDirection, rayDistance);
+      // Only colliders on the layers in layermask are hit, so the player's own layer can be left out.
+      hit = Physics2D.Raycast(transform.position, rayDirection, rayDistance, layermask);
 
    }
 
@@ -105,11 +104,11 @@ public class CollisionCheck : MonoBehaviour
 
         
 
-      // The platform flag is dropped as soon as this ray misses, even if another probe still
-      // touches the platform.
+      // The platform flag is dropped when a downward probe misses; a top or side probe's miss
+      // leaves it.
       if (CharacterController.onMovingPlatform)
       {
-         if (!hit)
+         if (!hit && rayDirection.y == -1)
          {
             CharacterController.onMovingPlatform = false;
          }

@@ -22,7 +22,7 @@ public class ClassicControllerTests : Play
         var bottom = new GameObject("Bottom").AddComponent<CollisionCheck>();
         bottom.transform.SetParent(body.transform);
         bottom.transform.localPosition = new Vector3(0, -0.5f);
-        (bottom.rayDirection, bottom.rayDistance) = (new Vector2(0, -1), 0.15f);
+        (bottom.rayDirection, bottom.rayDistance, bottom.layermask) = (new Vector2(0, -1), 0.15f, 1);
         new GameObject("Conditions").AddComponent<Conditions>();
     }
 
@@ -61,9 +61,11 @@ public class ClassicControllerTests : Play
         Host.AddScene(9, Kerb);
         SceneManager.LoadScene(9);
         Host.Frame();
+        Scenes.Box("Player", new Vector3(3.3f, 0.2f), Vector2.one).layer = 9;
+        Scenes.Box("MovingPlatform", new Vector3(-5, 0), Vector2.one);
         var probe = new GameObject("Probe").AddComponent<CollisionCheck>();
         probe.transform.position = new Vector3(3.5f, 0.2f);
-        (probe.rayDirection, probe.rayDistance) = (Vector2.right, 2);
+        (probe.rayDirection, probe.rayDistance, probe.layermask) = (Vector2.right, 2, 1);
         CharacterController.rightCollision = false;
         probe.CollisionChecker();
         probe.SurfaceChecker();
@@ -80,6 +82,19 @@ public class ClassicControllerTests : Play
         probe.CollisionChecker();
         probe.SurfaceChecker();
         Assert.True(Conditions.bottomCenter && CharacterController.bottomCollision && !CharacterController.isJumping);
+
+        probe.transform.position = new Vector3(-5, 0.6f);
+        probe.CollisionChecker();
+        probe.SurfaceChecker();
+        probe.transform.position = new Vector3(-5, 3);
+        probe.rayDirection = Vector2.right;
+        probe.CollisionChecker();
+        probe.SurfaceChecker();
+        Assert.True(CharacterController.onMovingPlatform);
+        probe.rayDirection = new Vector2(0, -1);
+        probe.CollisionChecker();
+        probe.SurfaceChecker();
+        Assert.False(CharacterController.onMovingPlatform);
         probe.transform.position = new Vector3(0, 5);
         Host.Frame();
         Assert.False(Conditions.bottomCenter);
