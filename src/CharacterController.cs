@@ -41,6 +41,8 @@ public class CharacterController : MonoBehaviour {
 
     private Vector3 temp;
 
+    private bool jumpPressed;
+
 
 
     void Start () {
@@ -57,11 +59,13 @@ public class CharacterController : MonoBehaviour {
         // Cleared after each step, so whatever sets grounded must set it again every step.
         grounded = false;
         playerInputUsed = false;
+        jumpPressed = false;
     }
 
     void LateUpdate()
     {
-       
+        // A press holds for its frame only, so it is kept here for the next physics step.
+        jumpPressed |= Input.GetButtonDown("Jump");
     }
 
     public void MoveHorizontal() {
@@ -80,7 +84,7 @@ public class CharacterController : MonoBehaviour {
 
     public void Jump() {
 
-        if (Input.GetButtonDown("Jump") && bottomCollision == true) {
+        if (jumpPressed && bottomCollision == true) {
             time = 0f;
             jumpStartPosition.y = this.transform.position.y;
             verticalVelocity = Vector3.zero;

@@ -119,7 +119,7 @@ public class PController : PhysicsObject {
             //first thing is to check if both the player and the ride are on the top of a flattening platform thing
             //then the player has to be on the ride itself
             //finaly you have to press jump
-            if (CrossPlatformInputManager.GetButtonDown("Jump") && PhysicsObject.playerOnRide
+            if (jumpPressed && PhysicsObject.playerOnRide
                 && Mathf.Abs(gameObject.transform.position.y - ride.position.y) < 1.75f) { //look for top collision
 
                     Debug.Log("j1");
@@ -164,7 +164,7 @@ public class PController : PhysicsObject {
                     }
             }
             //only the player is on a platfomr and yc
-            else if (CrossPlatformInputManager.GetButtonDown("Jump") && MovingPlatform2.playerCanJumpPlatform) {
+            else if (jumpPressed && MovingPlatform2.playerCanJumpPlatform) {
                 if (!SoundOnOff.sfxOff && !SoundOnOff.soundOff) {
                     jumpSound.PlayOneShot(jumpSound.clip, 0.1f);
                 }
@@ -189,7 +189,7 @@ public class PController : PhysicsObject {
                 MovingPlatform2.playerOnAFuckinPlatform = false;
                 grounded = false;
             }
-            else if (CrossPlatformInputManager.GetButtonDown("Jump") && grounded)
+            else if (jumpPressed && grounded)
             {
                 jumpCounter--;
                 if (!SoundOnOff.sfxOff && !SoundOnOff.soundOff)
@@ -221,11 +221,11 @@ public class PController : PhysicsObject {
 
                 gameObject.transform.parent = null;
             }
-            else if (CrossPlatformInputManager.GetButtonUp("Jump") && yDrop) {
+            else if (jumpReleased && yDrop) {
                 if(velocity.y > 0f) {
                     velocity.y = velocity.y * VyDropper;
                 }
-                else if (CrossPlatformInputManager.GetButtonUp("Jump") && yDrop && velocity.y > 0f) {
+                else if (jumpReleased && yDrop && velocity.y > 0f) {
                     velocity.y = velocity.y * VyDropper;
                 }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
 /// Kinematic mover: adds gravity, then moves along the ground and then vertically, each time with a
@@ -15,7 +16,9 @@ public class PhysicsObject : MonoBehaviour {
 
     protected Vector2 targetVelocity;
     protected bool grounded,
-                   fallJump;
+                   fallJump,
+                   jumpPressed,
+                   jumpReleased;
 
     protected Vector2 groundNormal;
     protected Rigidbody2D rb2d;
@@ -60,6 +63,10 @@ public class PhysicsObject : MonoBehaviour {
     private void Update()
     {
         MaxDistance();
+        // A press or a release holds for its frame only, so it is kept here for the next physics
+        // step.
+        jumpPressed |= CrossPlatformInputManager.GetButtonDown("Jump");
+        jumpReleased |= CrossPlatformInputManager.GetButtonUp("Jump");
     }
 
     protected virtual void ComputeVelocity() {}
@@ -99,6 +106,7 @@ public class PhysicsObject : MonoBehaviour {
 
         targetVelocity = Vector2.zero;
         ComputeVelocity();
+        jumpPressed = jumpReleased = false;
 
         // A 1 by 0.5 box 0.75 below the center checks for ground; grounded is cleared only after
         // 0.085 s without a hit, leaving a short window to still jump.

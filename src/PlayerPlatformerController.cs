@@ -117,7 +117,7 @@ public class PlayerPlatformerController : PhysicsObject
       }
 
       // Jumping is blocked while the rider is stacked on top.
-      if (CrossPlatformInputManager.GetButtonDown("Jump") && grounded && !playerOnRide)
+      if (jumpPressed && grounded && !playerOnRide)
       {
 
          if (!SoundOnOff.sfxOff && !SoundOnOff.soundOff)
@@ -133,7 +133,7 @@ public class PlayerPlatformerController : PhysicsObject
          
       }
 
-      else if (CrossPlatformInputManager.GetButtonDown("Jump") && MovingPlatform2.rideOnAFuckinPlatform && !playerOnRide)
+      else if (jumpPressed && MovingPlatform2.rideOnAFuckinPlatform && !playerOnRide)
       {
 
          if (!SoundOnOff.sfxOff && !SoundOnOff.soundOff)
@@ -152,7 +152,7 @@ public class PlayerPlatformerController : PhysicsObject
       }
 
 
-      else if (CrossPlatformInputManager.GetButtonUp("Jump") && yDrop)
+      else if (jumpReleased && yDrop)
       {
          
          // Shortens a rising jump when the button is released early; a VyDropper of 1 leaves the
