@@ -61,10 +61,11 @@ public class EnemyTouchKill : MonoBehaviour
             pos = true;
                 
 
-            displacement += direction * maxDistance * speed * Time.deltaTime * Time.deltaTime * distance * distance;
-            transform.position += direction * maxDistance * speed * Time.deltaTime * Time.deltaTime * distance * distance;
+            displacement += direction * maxDistance * speed * Time.deltaTime * distance * distance;
+            if(!usedForPlatform)
+                transform.position += direction * maxDistance * speed * Time.deltaTime * distance * distance;
 
-            distance += maxDistance * speed * Time.deltaTime * Time.deltaTime * distance * distance;
+            distance += maxDistance * speed * Time.deltaTime * distance * distance;
         }
         else
         {
@@ -80,9 +81,10 @@ public class EnemyTouchKill : MonoBehaviour
             neg = true;
                 
 
-            displacement -= direction * maxDistance * speed * Time.deltaTime * Time.deltaTime * (maxDistance - distance + expoConstant) * (maxDistance - distance + expoConstant);
-            transform.position -= direction * maxDistance * speed * Time.deltaTime * Time.deltaTime * (maxDistance - distance + expoConstant) * (maxDistance - distance + expoConstant);
-            distance -= maxDistance * speed * Time.deltaTime * Time.deltaTime * (maxDistance - distance + expoConstant) * (maxDistance - distance + expoConstant);
+            displacement -= direction * maxDistance * speed * Time.deltaTime * (maxDistance - distance + expoConstant) * (maxDistance - distance + expoConstant);
+            if(!usedForPlatform)
+                transform.position -= direction * maxDistance * speed * Time.deltaTime * (maxDistance - distance + expoConstant) * (maxDistance - distance + expoConstant);
+            distance -= maxDistance * speed * Time.deltaTime * (maxDistance - distance + expoConstant) * (maxDistance - distance + expoConstant);
         }
         else
         {

@@ -116,6 +116,32 @@ public class LevelPartsTests : Play
         Assert.True(LevelManager.deathCount > 0);
     }
 
+    /// <summary>Two eased enemies, the second one moved by a platform and not on its own.</summary>
+    static void EasedEnemies()
+    {
+        foreach (string name in new[] { "Eased", "Carrier" })
+        {
+            var enemy = new GameObject(name).AddComponent<EnemyTouchKill>();
+            (enemy.movePositive, enemy.speed, enemy.maxDistance, enemy.expoConstant, enemy.direction) = (true, 0.1f, 2, 1, new Vector3(1, 0));
+            enemy.usedForPlatform = name == "Carrier";
+        }
+    }
+
+    [Fact]
+    public void EasedEnemiesCoverTheSameGroundEachSecondAtAnyFrameRateAndAPlatformOneStays()
+    {
+        Host.AddScene(9, EasedEnemies);
+        foreach ((float step, int frames) in new[] { (0.02f, 25), (0.01f, 50) })
+        {
+            Time.fixedDeltaTime = step;
+            SceneManager.LoadScene(9);
+            Host.Frame(frames);
+            Assert.InRange(Find("Eased").position.x, 0.16f, 0.18f);
+            Assert.Equal(0, Find("Carrier").position.x);
+            Assert.True(Find("Carrier").GetComponent<EnemyTouchKill>().displacement.x > 0);
+        }
+    }
+
     static void Passages()
     {
         Scenes.Box("Ground", new Vector3(0, -0.5f), new Vector2(80, 1)).layer = Scenes.Ground;
