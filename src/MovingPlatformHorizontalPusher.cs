@@ -25,7 +25,7 @@ public class MovingPlatformHorizontalPusher : MonoBehaviour {
             platformSpeed = gameObject.GetComponentInParent<MovingPlatform2>().moveSpeed;
         }
 
-        Transform transform1 = gameObject.GetComponentInParent<Transform>();
+        Transform transform1 = transform.parent;
   
         
         if (manualSpeed) {

@@ -43,6 +43,7 @@ public class LevelPartsTests : Play
         GameObject pusher = Scenes.Box("Pusher", new Vector3(52.2f, 1), Vector2.one, true);
         pusher.tag = "HorizontalPusher";
         pusher.transform.parent = pushing.transform;
+        pusher.transform.localScale = new Vector3(0.5f, 1, 1);
         pusher.AddComponent<MovingPlatformHorizontalPusher>();
         Scenes.Box("Looper", new Vector3(70, 1), Vector2.one, true).AddComponent<MovingPlatformInfiniteLooper>().startPosition = new Vector3(40, 0);
     }
@@ -69,6 +70,7 @@ public class LevelPartsTests : Play
         Host.Frame(60);
         Assert.Equal(0, falling.position.y, 1);
 
+        Assert.Equal(1, Find("Pusher").lossyScale.x);
         Mount.position = new Vector3(52.2f, 1);
         Host.Frame(2);
         Assert.Equal(52.26f, Mount.position.x, 3);
