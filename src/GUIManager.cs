@@ -101,13 +101,13 @@ public class GUIManager : MonoBehaviour {
                 moveButtons[i].SetActive(false);
             }
         }
-        // Each layout is re-enabled only when it is inactive, so a layout hidden by the game over
-        // branch above comes back on the next frame.
-        if(classicControl && !classicControls.activeSelf)
+        // Each layout is re-enabled only when it is inactive, and not while the game over branch
+        // above hides both.
+        if(classicControl && !classicControls.activeSelf && LevelManager.lifeCount > 0)
         {
             newControls.SetActive(false);
             classicControls.SetActive(true);
-        }else if(!classicControl && !newControls.activeSelf)
+        }else if(!classicControl && !newControls.activeSelf && LevelManager.lifeCount > 0)
         {
             classicControls.SetActive(false);
             newControls.SetActive(true);
