@@ -146,9 +146,9 @@ public class MovingPlatform2 : MonoBehaviour {
             rideOnAFuckinPlatform = false;
         }
 
-        // When the player leaves, a platform that falls on contact but does not fall forever heads
-        // back toward its start.
-        if (fallsWhenPlayerIsOn && !fallsToInfinity) {
+        // When the player or the ride leaves, a platform that falls on contact but does not fall
+        // forever heads back toward its start.
+        if (fallsWhenPlayerIsOn && !fallsToInfinity && (collision.CompareTag("Player") || collision.CompareTag("Ride"))) {
             reverseVertical = true;
             reverseHorizontal = true;
         }
