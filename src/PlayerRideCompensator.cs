@@ -119,13 +119,13 @@ public class PlayerRideCompensator : MonoBehaviour
 
       {
          // Against a wall the mount is pushed away instead of the rider, one unit to the side.
-         if (- 0.5f <= dividedTan && dividedTan < 1 && 0 <= -difference.x && -difference.x <= 0.965f)
+         if (0.5f >= dividedTan && dividedTan > -1 && 0 <= -difference.x && -difference.x <= 0.965f)
          {
             ride.position = new Vector3(player.position.x + (1), ride.position.y);
          }
             
             
-         if (0.5f >= dividedTan && dividedTan > -1 && 0 > -difference.x && -difference.x > -0.965f)
+         if (- 0.5f <= dividedTan && dividedTan < 1 && 0 > -difference.x && -difference.x > -0.965f)
          {
             ride.position = new Vector3(player.position.x - (1), ride.position.y);
          }
