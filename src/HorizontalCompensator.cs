@@ -24,11 +24,12 @@ public class HorizontalCompensator : MonoBehaviour {
 
     /// <summary>
     /// A counter at exactly 2 means the body is inside two compensator triggers at once, which is
-    /// treated as being crushed. The counters are static and shared by every compensator.
+    /// treated as being crushed, one death however many steps and compensators see it. The counters
+    /// are static and shared by every compensator.
     /// </summary>
     void FixedUpdate()
     {
-        if (playerFatCounter == 2 || rideFatCounter == 2)
+        if ((playerFatCounter == 2 || rideFatCounter == 2) && !DeathCountdown.isDead)
         {
             DeathCountdown.isDead = true;
             LevelManager.deathCount++;
