@@ -112,7 +112,7 @@ public class PhysicsObject : MonoBehaviour {
         // 0.085 s without a hit, leaving a short window to still jump.
         resultColliders[0] = Physics2D.OverlapBox(transform.position - new Vector3(0f, 0.75f, 0f),
                                                                 new Vector2(1f, 0.5f),
-                                                                        Mathf.Atan2(0f, -1f), layerMaske);
+                                                                        Mathf.Atan2(0f, -1f) * Mathf.Rad2Deg, layerMaske);
 
         if (resultColliders[0] == null) {
            jumptimer -= Time.fixedDeltaTime;

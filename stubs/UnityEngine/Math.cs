@@ -83,6 +83,7 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Clamp01(float f) => Math.Clamp(f, 0, 1);
     }
 
