@@ -20,7 +20,7 @@ public class GoogleSignIn : MonoBehaviour
     }
     void Update()
     {
-        if (!achButton.activeSelf)
+        if (achButton.activeSelf != Social.localUser.authenticated)
         {
             achButton.SetActive(Social.localUser.authenticated);
 
